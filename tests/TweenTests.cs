@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class TweenTests
+{
+    public TweenTests()
+    {
+        Engine.Reset();
+    }
+
+    [Fact]
+    public void PassLayerTweensOnYAndReportsCompletion()
+    {
+        GameObject pass = new GameObject("Pass");
+        pass.transform.localPosition = new Vector3(0, -8.36f, 0);
+        UXTween tween = pass.AddComponent<UXTween>();
+        Engine.RunFrame();
+
+        tween.Tween(pass, UXTween.Prop.PositionY, UXTween.EaseEvent.EaseInBounce, -8.36f, 0.0f, 15.0f, false);
+        Engine.RunFrames(14);
+        Assert.False(tween.GetCompleted());
+        Engine.RunFrame();
+
+        Assert.True(tween.GetCompleted());
+        Assert.Equal(0f, pass.transform.localPosition.y);
+    }
+
+    [Fact]
+    public void ColourTweenChangesTheSpriteAlpha()
+    {
+        GameObject obj = new GameObject("Card");
+        SpriteRenderer sprite = obj.AddComponent<SpriteRenderer>();
+        UXTween tween = obj.AddComponent<UXTween>();
+        Engine.RunFrame();
+
+        tween.Tween(obj, UXTween.Prop.ColorA, UXTween.EaseEvent.LinearEase, 1f, 0f, 4f);
+        Engine.RunFrames(2);
+        Assert.Equal(0.5f, sprite.color.a, 3);
+        Engine.RunFrames(2);
+
+        Assert.Equal(0f, sprite.color.a, 3);
+        Assert.Equal(1f, sprite.color.r);
+        Assert.True(tween.GetCompleted());
+    }
+
+    [Fact]
+    public void EveryEaseStartsAtBeginAndEndsAtBeginPlusChange()
+    {
+        UXEase ease = new GameObject("Ease").AddComponent<UXEase>();
+        foreach (UXTween.EaseEvent name in Enum.GetValues(typeof(UXTween.EaseEvent)))
+        {
+            if (name == UXTween.EaseEvent.None)
+                continue;
+            Func<float, float, float, float, float> equation = (Func<float, float, float, float, float>)
+                Delegate.CreateDelegate(typeof(Func<float, float, float, float, float>), ease, name.ToString());
+            Assert.True(Math.Abs(equation(0, -8.36f, 8.36f, 15) + 8.36f) < 1e-4f, name + " at t = 0");
+            Assert.True(Math.Abs(equation(15, -8.36f, 8.36f, 15)) < 1e-4f, name + " at t = d");
+        }
+    }
+}
