@@ -16,9 +16,8 @@ namespace UnityEngine
         // Empties the scene, as loading a new one does.
         public static void Reset()
         {
-            foreach (GameObject obj in objects)
-                obj.destroyed = true;
-            objects.Clear();
+            foreach (GameObject obj in objects.ToArray())
+                Remove(obj);
             destroyQueue.Clear();
         }
 
@@ -83,13 +82,21 @@ namespace UnityEngine
                     source.Advance(Time.deltaTime);
             }
             foreach (Object obj in destroyQueue)
-            {
-                obj.destroyed = true;
-                objects.Remove(obj as GameObject);
-            }
+                Remove(obj);
             destroyQueue.Clear();
             Input.buttonDown = false;
             Input.buttonUp = false;
+        }
+
+        private static void Remove(Object obj)
+        {
+            obj.destroyed = true;
+            GameObject gameObject = obj as GameObject;
+            if (gameObject == null)
+                return;
+            objects.Remove(gameObject);
+            foreach (Component component in gameObject.components)
+                component.destroyed = true;
         }
 
         private static void Send(MonoBehaviour script, string message)
