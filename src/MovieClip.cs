@@ -142,7 +142,7 @@ public class MovieClip : MonoBehaviour {
 						
 							if(frame > bitmap.Length-1){
 								frame = bitmap.Length-1;
-								if(repeat){pong = true;}
+								pong = true;
 							}
 						}else if(pong){
 							if(render){

@@ -340,19 +340,19 @@ public class UXTween : MonoBehaviour
 
             // rotation - x
             case Prop.RotationX:
-                _obj.transform.Rotate(changeVal,
+                _obj.transform.eulerAngles = new Vector3(changeVal,
                      this._obj.transform.eulerAngles.y,
                      this._obj.transform.eulerAngles.z);
                 break;
             // rotation - y
             case Prop.RotationY:
-                _obj.transform.Rotate(this._obj.transform.eulerAngles.x,
+                _obj.transform.eulerAngles = new Vector3(this._obj.transform.eulerAngles.x,
                      changeVal,
                      this._obj.transform.eulerAngles.z);
                 break;
             // rotation - z
             case Prop.RotationZ:
-                _obj.transform.Rotate(this._obj.transform.eulerAngles.x,
+                _obj.transform.eulerAngles = new Vector3(this._obj.transform.eulerAngles.x,
                      this._obj.transform.eulerAngles.y,
                      changeVal);
                 break;

@@ -47,6 +47,29 @@ public class TweenTests
     }
 
     [Fact]
+    public void RotationScaleAndMeshColourTweensEndAtTheirEndValues()
+    {
+        GameObject obj = new GameObject("Cube");
+        obj.AddComponent<MeshRenderer>();
+        UXTween tween = obj.AddComponent<UXTween>();
+        Engine.RunFrame();
+
+        tween.Tween(obj, UXTween.Prop.RotationZ, UXTween.EaseEvent.EaseOutQuad, 0f, 90f, 3f);
+        Engine.RunFrames(3);
+        Assert.Equal(90f, obj.transform.eulerAngles.z, 3);
+        Assert.Equal(0f, obj.transform.eulerAngles.x);
+
+        tween.Tween(obj, UXTween.Prop.ScaleX, UXTween.EaseEvent.EaseInOutCubic, 1f, 2f, 4f);
+        Engine.RunFrames(4);
+        Assert.Equal(2f, obj.transform.localScale.x, 3);
+
+        tween.Tween(obj, UXTween.Prop.ColorG, UXTween.EaseEvent.LinearEase, 1f, 0f, 2f);
+        Engine.RunFrames(2);
+        Assert.Equal(0f, obj.GetComponent<MeshRenderer>().material.color.g, 3);
+        Assert.Equal(1f, obj.GetComponent<MeshRenderer>().material.color.r);
+    }
+
+    [Fact]
     public void EveryEaseStartsAtBeginAndEndsAtBeginPlusChange()
     {
         UXEase ease = new GameObject("Ease").AddComponent<UXEase>();

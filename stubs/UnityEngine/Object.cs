@@ -107,10 +107,5 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Vector3 eulerAngles;
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            eulerAngles = new Vector3(eulerAngles.x + xAngle, eulerAngles.y + yAngle, eulerAngles.z + zAngle);
-        }
     }
 }
