@@ -11,6 +11,17 @@ public static class Program
 
     public static void Main(string[] args)
     {
+        if (args.Length > 0 && args[0] == "--update")
+        {
+            // HttpConnection on an object of its own, run for three seconds.
+            new GameObject("Update").AddComponent<HttpConnection>();
+            for (int i = 0; i < 30; i++)
+            {
+                Engine.RunFrame();
+                System.Threading.Thread.Sleep(100);
+            }
+            return;
+        }
         MakeScene();
         Engine.RunFrame();
         Console.WriteLine("screen " + Screen.width + " x " + Screen.height + (Screen.fullScreen ? ", full screen" : ""));

@@ -11,14 +11,20 @@ public class ComponentTests
         Engine.Reset();
     }
 
-    private static string Output(Action action)
+    internal static string Output(Action action)
+    {
+        return Output(output => action());
+    }
+
+    // What the action writes on the console; it can read the output so far.
+    internal static string Output(Action<StringWriter> action)
     {
         TextWriter console = Console.Out;
         StringWriter output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            action();
+            action(output);
         }
         finally
         {
