@@ -116,8 +116,8 @@ public static class Program
         return child;
     }
 
-    // A SpriteRenderer and a MovieClip of blank frames, each shown for 5 frames.
-    private static void AddClip(GameObject obj, int frames)
+    // A SpriteRenderer and a MovieClip of blank frames, each shown for delay frames.
+    public static MovieClip AddClip(GameObject obj, int frames, int delay = 5)
     {
         obj.AddComponent<SpriteRenderer>();
         MovieClip clip = obj.AddComponent<MovieClip>();
@@ -126,8 +126,9 @@ public static class Program
         for (int i = 0; i < frames; i++)
         {
             clip.bitmap[i] = new Sprite(obj.name + " " + i);
-            clip.delay[i] = 5;
+            clip.delay[i] = delay;
         }
+        return clip;
     }
 
     private static string Format(float value)

@@ -35,21 +35,16 @@ public class ComponentTests
 
     private static MovieClip Clip(string name, int frames, int delay = 2)
     {
-        return AddClip(new GameObject(name), frames, delay);
+        return Program.AddClip(new GameObject(name), frames, delay);
     }
 
-    private static MovieClip AddClip(GameObject obj, int frames, int delay = 2)
+    // The nine digit objects that PlayScore finds, prefix 0 to 8, each a MovieClip of ten frames.
+    private static MovieClip[] Digits(string prefix)
     {
-        obj.AddComponent<SpriteRenderer>();
-        MovieClip clip = obj.AddComponent<MovieClip>();
-        clip.bitmap = new Sprite[frames];
-        clip.delay = new int[frames];
-        for (int i = 0; i < frames; i++)
-        {
-            clip.bitmap[i] = new Sprite(obj.name + i);
-            clip.delay[i] = delay;
-        }
-        return clip;
+        MovieClip[] digits = new MovieClip[9];
+        for (int i = 0; i < 9; i++)
+            digits[i] = Clip(prefix + i, 10);
+        return digits;
     }
 
     private static Sprite Shown(MovieClip clip)
@@ -115,7 +110,7 @@ public class ComponentTests
             set("GOTO_SCENE", "OUT");
             Assert.Contains("LoadLevel: Menu", Output(() => Engine.Exit(obj)));
 
-            MovieClip clip = obj.GetComponent<MovieClip>() ?? AddClip(obj, 3);
+            MovieClip clip = obj.GetComponent<MovieClip>() ?? Program.AddClip(obj, 3);
             Array.Resize(ref clip.bitmap, 3);
             Array.Resize(ref clip.delay, 3);
             AudioSource sound = obj.GetComponent<AudioSource>() ?? obj.AddComponent<AudioSource>();
@@ -146,11 +141,11 @@ public class ComponentTests
 
         clip.Play();
         Engine.RunFrames(3);
-        Assert.Equal("Star1", Shown(clip).name);
+        Assert.Equal("Star 1", Shown(clip).name);
         Engine.RunFrames(3);
         Assert.True(clip.completed);
         Assert.True(clip.isLastFrame);
-        Assert.Equal("Star2", Shown(clip).name);
+        Assert.Equal("Star 2", Shown(clip).name);
 
         clip.Play(0, true, 1);
         Engine.RunFrames(6);
@@ -161,7 +156,7 @@ public class ComponentTests
 
         clip.Stop(1);
         Engine.RunFrames(3);
-        Assert.Equal("Star1", Shown(clip).name);
+        Assert.Equal("Star 1", Shown(clip).name);
         Assert.True(clip.GetCompleted());
     }
 
@@ -172,16 +167,16 @@ public class ComponentTests
         Engine.RunFrame();
         clip.Reverse(2);
         Engine.RunFrames(5);
-        Assert.Equal("Wing0", Shown(clip).name);
+        Assert.Equal("Wing 0", Shown(clip).name);
         Engine.RunFrame();
         Assert.True(clip.completed);
 
         clip.PingPong();
         Engine.RunFrames(6);
-        Assert.Equal("Wing2", Shown(clip).name);
+        Assert.Equal("Wing 2", Shown(clip).name);
         Assert.False(clip.completed);
         Engine.RunFrames(6);
-        Assert.Equal("Wing0", Shown(clip).name);
+        Assert.Equal("Wing 0", Shown(clip).name);
         Assert.True(clip.completed);
 
         clip.PingPong(0, true);
@@ -380,9 +375,7 @@ public class ComponentTests
     [Fact]
     public void PlayScoreShowsTheScoreOnItsDigitsCappedAndAligned()
     {
-        MovieClip[] digits = new MovieClip[9];
-        for (int i = 0; i < 9; i++)
-            digits[i] = Clip("Score" + i, 10);
+        MovieClip[] digits = Digits("Score");
         PlayScore score = new GameObject("Score").AddComponent<PlayScore>();
         score.prefixName = "Score";
         score.align = PlayScore.ContentAlignment.FROM_LEFT;
@@ -405,9 +398,7 @@ public class ComponentTests
     [Fact]
     public void PlayScoreCountsUpOneEveryMaxScoreRunFrames()
     {
-        MovieClip[] digits = new MovieClip[9];
-        for (int i = 0; i < 9; i++)
-            digits[i] = Clip("Points" + i, 10);
+        MovieClip[] digits = Digits("Points");
         PlayScore score = new GameObject("Points").AddComponent<PlayScore>();
         score.prefixName = "Points";
         score.dispMode = 1;

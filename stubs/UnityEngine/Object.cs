@@ -74,7 +74,7 @@ namespace UnityEngine
                     t = t.parent;
                     i--;
                 }
-                if (i < 0 && obj.activeSelf && !obj.destroyed)
+                if (i < 0 && obj.activeSelf)
                     return obj;
             }
             return null;
