@@ -31,6 +31,11 @@ public class MovieClip : MonoBehaviour {
 			mode = 0;
 			if (autoLoop) repeat = true;
 			if (loopFrameBack > 0) loopBack = loopFrameBack;
+		} else if (autoPlay == AutoMode.Reverse) {
+			activate = true;
+			mode = 2;
+			frame = bitmap.Length-1;
+			if (autoLoop) repeat = true;
 		} else if (autoPlay == AutoMode.PingPong) {
 			activate = true;
 			mode = 3;

@@ -197,8 +197,22 @@ public class ComponentTests
         MovieClip spark = Clip("Spark", 2, 1);
         spark.selfDestroy = true;
         spark.Play();
+        MovieClip back = Clip("Back", 3, 1);
+        back.autoPlay = MovieClip.AutoMode.Reverse;
+        MovieClip round = Clip("Round", 3, 1);
+        round.autoPlay = MovieClip.AutoMode.Reverse;
+        round.autoLoop = true;
 
-        Engine.RunFrames(4);
+        foreach (string shown in new[] { "2", "1", "0" })
+        {
+            Engine.RunFrame();
+            Assert.Equal("Back " + shown, Shown(back).name);
+            Assert.Equal("Round " + shown, Shown(round).name);
+        }
+        Assert.True(back.GetCompleted());
+        Engine.RunFrame();
+        Assert.Equal("Round 2", Shown(round).name);
+        Assert.False(round.GetCompleted());
         Assert.Equal(1, looping.CurrentFrame());
         Assert.True(pong.activate);
         Assert.InRange(random.CurrentFrame(), 0, 2);
