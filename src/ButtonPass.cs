@@ -25,7 +25,7 @@ public class ButtonPass : MonoBehaviour
     private float curScaleX, curScaleY;
     private float addScaleX = -0.1f;
     private float addScaleY = -0.1f;
-    private bool _debug = true;
+    private bool _debug = false;
     private string _key = string.Empty;
     private GameObject passLayer;
 

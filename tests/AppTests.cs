@@ -8,6 +8,7 @@ public class AppTests
 
     public AppTests()
     {
+        PlayerPrefs.DeleteAll();
         Program.MakeScene();
         Engine.RunFrame();
         global = Singleton<GlobalVar>.Instance;
@@ -164,6 +165,23 @@ public class AppTests
             Assert.False(Plays(siren));
             Assert.Equal(0, Frame(siren));
         }
+    }
+
+    [Fact]
+    public void TheSavedCodeOutlivesARestartWhichLocksTheLock()
+    {
+        Click("Lock", "1", "2", "3", "4", "OK");
+        Program.MakeScene();
+        Engine.RunFrame();
+        global = Singleton<GlobalVar>.Instance;
+        Assert.True(global.isLock);
+        Assert.Equal(1, Frame("Lock"));
+
+        Click("Lock", "5", "6", "7", "8", "OK");
+        Assert.True(global.isLock);
+        Assert.Equal("1234", PlayerPrefs.GetString(global.savePassLockKey));
+        Click("Lock", "1", "2", "3", "4", "OK");
+        Assert.False(global.isLock);
     }
 
     [Fact]
