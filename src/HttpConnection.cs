@@ -13,6 +13,7 @@ public class HttpConnection : MonoBehaviour {
 	}
 	
 	void Update(){
+		if(isFileVerDone) return;
 		if(!string.IsNullOrEmpty(www.error)) {
 			Debug.Log("error : " + www.error);
 			return;

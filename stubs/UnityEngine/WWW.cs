@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW (not the engine): a GET of the URL through .NET's
-// HttpClient, whose own proxy setting (http_proxy) can point it at this machine.
+// HttpClient, whose own proxy setting (http_proxy) can point it at this machine. Once disposed,
+// its results can no longer be read.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -12,6 +13,8 @@ namespace UnityEngine
         private readonly HttpClient client = new HttpClient();
         private byte[] bytes = new byte[0];
         private volatile bool done;
+        private string failure;
+        private bool disposed;
 
         // Starts the GET and returns at once.
         public WWW(string url)
@@ -21,20 +24,23 @@ namespace UnityEngine
 
         public bool isDone
         {
-            get { return done; }
+            get { return Read(done); }
         }
 
         // Empty until a failure is in: no connection, or a status other than success.
-        public string error { get; private set; }
+        public string error
+        {
+            get { return Read(failure); }
+        }
 
         public string text
         {
-            get { return Encoding.UTF8.GetString(bytes); }
+            get { return Read(Encoding.UTF8.GetString(bytes)); }
         }
 
         public int size
         {
-            get { return bytes.Length; }
+            get { return Read(bytes.Length); }
         }
 
         private async Task Get(string url)
@@ -49,13 +55,21 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                error = e.Message;
+                failure = e.Message;
             }
             done = true;
         }
 
+        private T Read<T>(T value)
+        {
+            if (disposed)
+                throw new ObjectDisposedException("WWW");
+            return value;
+        }
+
         public void Dispose()
         {
+            disposed = true;
             client.Dispose();
         }
     }
