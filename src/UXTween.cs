@@ -91,6 +91,7 @@ public class UXTween : MonoBehaviour
     private float _iterationCount, _accum;
     private int _frames;
     private float _timeleft;
+    private bool _useSecond;
     // complete flag
     private bool _complete;
     // sprite and model materials
@@ -119,7 +120,7 @@ public class UXTween : MonoBehaviour
             RuntimeFrameRate();
 
             // add iterator
-            this._iterationCount++;
+            this._iterationCount += this._useSecond ? Time.deltaTime : 1;
 
             // identify easeing
             float changeVal = IdentifiedEase();
@@ -167,6 +168,7 @@ public class UXTween : MonoBehaviour
         this._begin = begin;
         this._end = end - begin;    // destination calicurate
         this._sec = sec;
+        this._useSecond = useSecond;
 
         // reset iterator count
         this._iterationCount = 0;

@@ -12,7 +12,7 @@ public class TweenTests
     }
 
     [Fact]
-    public void PassLayerTweensOnYAndReportsCompletion()
+    public void PassLayerTweensOnYInFramesOrSecondsAndReportsCompletion()
     {
         GameObject pass = new GameObject("Pass");
         pass.transform.localPosition = new Vector3(0, -8.36f, 0);
@@ -26,6 +26,14 @@ public class TweenTests
 
         Assert.True(tween.GetCompleted());
         Assert.Equal(0f, pass.transform.localPosition.y);
+
+        tween.Tween(pass, UXTween.Prop.PositionY, UXTween.EaseEvent.LinearEase, 0f, 6f, 0.5f, true);
+        Engine.RunFrames(15);
+        Assert.False(tween.GetCompleted());
+        Assert.Equal(3f, pass.transform.localPosition.y, 3);
+        Engine.RunFrames(15);
+        Assert.True(tween.GetCompleted());
+        Assert.Equal(6f, pass.transform.localPosition.y, 3);
     }
 
     [Fact]
