@@ -60,6 +60,9 @@ public class Fly : MonoBehaviour {
 		hMax = initX + hRange;
 		vMin = initY - vRange;
 		vMax = initY + vRange;
+
+		vCompleted = false;
+		hCompleted = false;
 	}
 	
 	private void Process(){

@@ -165,7 +165,6 @@ public class Move : MonoBehaviour {
 	}
 	
 	private void UpdatePosition(){
-		accel *= accel;
 		speed += accel;
 		switch (directionEvent) {
 			case DirectionEventListener.L_R:

@@ -45,7 +45,7 @@ public class MovieClip : MonoBehaviour {
 		}
 		
 		if(randomInitFrame){
-			frame = Random.Range(0, bitmap.Length-1);
+			frame = Random.Range(0, bitmap.Length);
 		}
 	}
 	

@@ -76,6 +76,7 @@ public class PlayScore : MonoBehaviour {
 		for(int i=0; i<9; i++) {
 			if(i < score.Length) getNum = score.Substring(i,1);
 			int ix = 9-score.Length+i;
+			if(i < 9-score.Length && objScore[i] != null) objScore[i].SetActive(false);
 			if(ix < 9 && objScore[ix] != null){
 				objScore[ix].SetActive(true);
 				int iValue;

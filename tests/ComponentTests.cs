@@ -215,7 +215,7 @@ public class ComponentTests
         Assert.False(round.GetCompleted());
         Assert.Equal(1, looping.CurrentFrame());
         Assert.True(pong.activate);
-        Assert.InRange(random.CurrentFrame(), 0, 2);
+        Assert.InRange(random.CurrentFrame(), 0, 3);
         Assert.Null(GameObject.Find("Spark"));
         Assert.False(spark.gameObject);
     }
@@ -310,7 +310,7 @@ public class ComponentTests
     }
 
     [Fact]
-    public void MoveGoesFromStartToEndInEachDirection()
+    public void MoveGoesFromStartToEndInEachDirectionSpeedingUpByItsAccel()
     {
         float[][] ends = { new[] { 4f, 0f }, new[] { -4f, 0f }, new[] { 0f, 4f }, new[] { 0f, -4f },
             new[] { 4f, 2f }, new[] { 2f, -4f }, new[] { -4f, -4f }, new[] { -2f, 4f } };
@@ -332,6 +332,15 @@ public class ComponentTests
             Assert.True(move.GetCompleted());
             Assert.False(move.activate);
         }
+
+        Engine.Reset();
+        Move rocket = new GameObject("Rocket").AddComponent<Move>();
+        rocket.endX = 10;
+        rocket.speed = 1;
+        rocket.accel = 0.5f;
+        rocket.activate = true;
+        Engine.RunFrames(3);
+        Assert.Equal(6f, rocket.transform.localPosition.x);
     }
 
     [Fact]
@@ -407,6 +416,11 @@ public class ComponentTests
         Assert.Equal(999999999, score.GetScore());
         Assert.All(digits, digit => Assert.Equal(9, digit.CurrentFrame()));
         Assert.Equal(2f, score.transform.localPosition.x);
+
+        score.SetScore(7);
+        Assert.Equal(7, digits[0].CurrentFrame());
+        for (int i = 1; i < 9; i++)
+            Assert.False(digits[i].gameObject.activeSelf);
     }
 
     [Fact]
