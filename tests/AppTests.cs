@@ -9,6 +9,12 @@ public class AppTests
     public AppTests()
     {
         PlayerPrefs.DeleteAll();
+        StartApp();
+    }
+
+    // Makes the scene and runs its first frame, as a start of the app does; saved data stays.
+    private void StartApp()
+    {
         Program.MakeScene();
         Engine.RunFrame();
         global = Singleton<GlobalVar>.Instance;
@@ -171,9 +177,7 @@ public class AppTests
     public void TheSavedCodeOutlivesARestartWhichLocksTheLock()
     {
         Click("Lock", "1", "2", "3", "4", "OK");
-        Program.MakeScene();
-        Engine.RunFrame();
-        global = Singleton<GlobalVar>.Instance;
+        StartApp();
         Assert.True(global.isLock);
         Assert.Equal(1, Frame("Lock"));
 
