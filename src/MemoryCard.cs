@@ -18,8 +18,7 @@ public class MemoryCard : MonoBehaviour {
 	
 	public string LoadStringData(string id){
 		string saveData = string.Empty;
-		bool f = PlayerPrefs.HasKey(id);
-		if(f){
+		if(PlayerPrefs.HasKey(id)){
 			saveData = PlayerPrefs.GetString(id);
 		}
 		return saveData;
@@ -32,8 +31,7 @@ public class MemoryCard : MonoBehaviour {
 	
 	public float LoadFloatData(string id){
 		float saveData = 0f;
-		bool f = PlayerPrefs.HasKey(id);
-		if(f) saveData = PlayerPrefs.GetFloat(id);
+		if(PlayerPrefs.HasKey(id)) saveData = PlayerPrefs.GetFloat(id);
 		return saveData;
 	}
 	
@@ -44,8 +42,7 @@ public class MemoryCard : MonoBehaviour {
 	
 	public int LoadIntData(string id){
 		int	saveData = 0;
-		bool f = PlayerPrefs.HasKey(id);
-		if(f){
+		if(PlayerPrefs.HasKey(id)){
 			saveData = PlayerPrefs.GetInt(id);
 		}
 		return saveData;
