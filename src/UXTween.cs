@@ -310,10 +310,8 @@ public class UXTween : MonoBehaviour
     /// <summary>
     /// Update Properties
     /// </summary>
-    void UpdateProperties(float val)
+    void UpdateProperties(float changeVal)
     {
-        float changeVal = val;
-
         // apply easing
         switch (this._prop)
         {
