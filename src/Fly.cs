@@ -37,8 +37,8 @@ public class Fly : MonoBehaviour {
 	}
 	
 	public void Init(){
-		initX = base.gameObject.transform.localPosition.x;
-		initY = base.gameObject.transform.localPosition.y;
+		initX = gameObject.transform.localPosition.x;
+		initY = gameObject.transform.localPosition.y;
 		
 		curX = initX;
 		curY = initY;
@@ -100,7 +100,7 @@ public class Fly : MonoBehaviour {
 					}
 				}
 			}
-			base.gameObject.transform.localPosition = new Vector3(base.gameObject.transform.localPosition.x,curY,base.gameObject.transform.localPosition.z);
+			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x,curY,gameObject.transform.localPosition.z);
 		}
 	}
 	
@@ -127,7 +127,7 @@ public class Fly : MonoBehaviour {
 					}
 				}
 			}
-			base.gameObject.transform.localPosition = new Vector3(curX,base.gameObject.transform.localPosition.y,base.gameObject.transform.localPosition.z);
+			gameObject.transform.localPosition = new Vector3(curX,gameObject.transform.localPosition.y,gameObject.transform.localPosition.z);
 		}
 	}
 }

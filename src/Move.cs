@@ -40,8 +40,8 @@ public class Move : MonoBehaviour {
 		if(firstCurrent){
 			retStartX = startX;
 			retStartY = startY;
-			startX = base.gameObject.transform.localPosition.x;
-			startY = base.gameObject.transform.localPosition.y;
+			startX = gameObject.transform.localPosition.x;
+			startY = gameObject.transform.localPosition.y;
 		}
 		
 		speedInit = speed;
@@ -243,7 +243,7 @@ public class Move : MonoBehaviour {
 				
 				break;
 		}
-		base.gameObject.transform.localPosition = new Vector3(curX,curY,base.gameObject.transform.localPosition.z);
+		gameObject.transform.localPosition = new Vector3(curX,curY,gameObject.transform.localPosition.z);
 		
 		if(loop && completed){
 			if(firstCurrent){
