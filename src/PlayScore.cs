@@ -21,8 +21,8 @@ public class PlayScore : MonoBehaviour {
     public string prefixName = string.Empty;
 	
 	void Start () {
-		for(int i=0; i<9; i++) {
-			objScore[i] = GameObject.Find(prefixName + (9-(i+1)));
+		for(int i=0; i<objScore.Length; i++) {
+			objScore[i] = GameObject.Find(prefixName + (objScore.Length-(i+1)));
 			objScore[i].SetActive(false);
 		}
 	     
@@ -73,11 +73,11 @@ public class PlayScore : MonoBehaviour {
 		// 文字列をループして下の桁から上の桁へ順番に見て
 		// スコア用のムービークリップを 0～9 フレーム移動する
 		string getNum = string.Empty;
-		for(int i=0; i<9; i++) {
+		for(int i=0; i<objScore.Length; i++) {
 			if(i < score.Length) getNum = score.Substring(i,1);
-			int ix = 9-score.Length+i;
-			if(i < 9-score.Length && objScore[i] != null) objScore[i].SetActive(false);
-			if(ix < 9 && objScore[ix] != null){
+			int ix = objScore.Length-score.Length+i;
+			if(i < objScore.Length-score.Length && objScore[i] != null) objScore[i].SetActive(false);
+			if(ix < objScore.Length && objScore[ix] != null){
 				objScore[ix].SetActive(true);
 				int iValue;
 				int.TryParse(getNum,out iValue);
