@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The siren-lock app's jobs, through the example's scene and its clicks.
+// The siren-lock app, through the example's scene and its clicks.
 public class AppTests
 {
     private GlobalVar global;
