@@ -19,7 +19,7 @@ public class HttpConnection : MonoBehaviour {
 			return;
 		}
 		
-		if(isFileVerDone == false && www.isDone == true) {
+		if(www.isDone == true) {
 			Debug.Log("size : " + www.size);
 			Debug.Log("version : " + www.text);
 			isFileVerDone = true;
